@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SoftwareInformations : MonoBehaviour
+{
+    public string softwareVersion;
+}
