@@ -1,6 +1,5 @@
 // Stand-in for DOTween: the transform tweens that the game's scripts call. A tween moves its
-// target linearly over its duration as frames pass, from the frame after it is made. It is not
-// DOTween.
+// target linearly over its duration as frames pass. It is not DOTween.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +15,6 @@ namespace DG.Tweening
         private readonly Transform target;
         private readonly float duration;
         private readonly Action<float> apply;
-        private readonly int frame = Engine.frame;
         private float elapsed;
         private bool killed;
         private Action onUpdate;
@@ -52,7 +50,7 @@ namespace DG.Tweening
             {
                 // A destroyed object's tweens stop.
                 tween.killed |= tween.target == null;
-                if (tween.killed || tween.frame == Engine.frame)
+                if (tween.killed)
                     continue;
                 tween.elapsed = Math.Min(tween.elapsed + deltaTime, tween.duration);
                 try

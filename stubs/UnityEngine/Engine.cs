@@ -48,7 +48,7 @@ namespace UnityEngine
 
         public static void Clear()
         {
-            objects.ForEach(o => o.destroyed = true);
+            objects.ForEach(o => o.MarkDestroyed());
             objects.Clear();
             coroutines.Clear();
             destroyed.Clear();
@@ -89,7 +89,7 @@ namespace UnityEngine
                 if (obj is GameObject gameObject)
                 {
                     objects.Remove(gameObject);
-                    gameObject.components.ForEach(c => c.destroyed = true);
+                    gameObject.MarkDestroyed();
                 }
                 else if (obj is Component component)
                     component.gameObject.components.Remove(component);

@@ -89,6 +89,12 @@ namespace UnityEngine
                 Engine.Wake(component);
         }
 
+        internal void MarkDestroyed()
+        {
+            destroyed = true;
+            components.ForEach(c => c.destroyed = true);
+        }
+
         internal GameObject Clone(Transform parent)
         {
             var clone = new GameObject(name + "(Clone)") { active = active };
