@@ -77,27 +77,11 @@ namespace DG.Tweening
         // Stops the target's tweens without completing them.
         public static void DOKill(this Transform target) => Tween.Kill(target);
 
-        public static Tween DOMoveX(this Transform target, float endValue, float duration)
-        {
-            var from = target.position.x;
-            return new Tween(target, duration, k =>
-            {
-                var p = target.position;
-                p.x = from + (endValue - from) * k;
-                target.position = p;
-            });
-        }
+        public static Tween DOMoveX(this Transform target, float endValue, float duration) =>
+            Move(target, target.position.x, endValue, duration, (p, x) => new Vector3(x, p.y, p.z));
 
-        public static Tween DOMoveZ(this Transform target, float endValue, float duration)
-        {
-            var from = target.position.z;
-            return new Tween(target, duration, k =>
-            {
-                var p = target.position;
-                p.z = from + (endValue - from) * k;
-                target.position = p;
-            });
-        }
+        public static Tween DOMoveZ(this Transform target, float endValue, float duration) =>
+            Move(target, target.position.z, endValue, duration, (p, z) => new Vector3(p.x, p.y, z));
 
         public static Tween DOScale(this Transform target, Vector3 endValue, float duration)
         {
@@ -110,6 +94,10 @@ namespace DG.Tweening
             var from = target.localPosition;
             return new Tween(target, duration, k => target.localPosition = Lerp(from, endValue, k));
         }
+
+        // Moves one axis of the world position, leaving the others as they are at each step.
+        private static Tween Move(Transform target, float from, float endValue, float duration, Func<Vector3, float, Vector3> withAxis) =>
+            new(target, duration, k => target.position = withAxis(target.position, from + (endValue - from) * k));
 
         private static Vector3 Lerp(Vector3 a, Vector3 b, float k) =>
             new(a.x + (b.x - a.x) * k, a.y + (b.y - a.y) * k, a.z + (b.z - a.z) * k);
