@@ -73,11 +73,9 @@ namespace UnityEngine
                 behaviour.started = true;
                 Call(behaviour, "Start");
             }
-            foreach (var behaviour in Behaviours().Where(b => b.started))
-            {
-                if (behaviour.gameObject.activeSelf && !behaviour.gameObject.destroyed)
-                    Call(behaviour, "Update");
-            }
+            // An object that an earlier Update deactivates gets no Update of its own.
+            foreach (var behaviour in Behaviours().Where(b => b.started && b.gameObject.activeSelf))
+                Call(behaviour, "Update");
             ResumeCoroutines();
             DG.Tweening.Tween.UpdateAll(deltaTime);
             endOfFrame = true;
