@@ -13,6 +13,7 @@ using Xunit;
 public abstract class SceneTest : IDisposable
 {
     protected static readonly string SettingsFile = Application.dataPath + "/../settings.cfg";
+    private const string ShippedSettings = "enableSecondScreenDisplay=False\n";
     protected static readonly string LockFile = Application.dataPath + "/../1.0.0.lock";
     private readonly StringWriter output = new();
     private readonly TextWriter console = Console.Out;
@@ -20,7 +21,7 @@ public abstract class SceneTest : IDisposable
 
     protected SceneTest()
     {
-        File.WriteAllText(SettingsFile, "enableSecondScreenDisplay=False\n");
+        File.WriteAllText(SettingsFile, ShippedSettings);
         File.Delete(LockFile);
         Console.SetOut(output);
         Scene = new GameScene();
@@ -42,7 +43,7 @@ public abstract class SceneTest : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
-        File.WriteAllText(SettingsFile, "enableSecondScreenDisplay=False\n");
+        File.WriteAllText(SettingsFile, ShippedSettings);
         File.Delete(LockFile);
     }
 }

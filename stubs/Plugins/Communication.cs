@@ -29,10 +29,7 @@ public abstract class AParameter
 public class CommunicationParameter : AParameter
 {
     public DictionaryStringString Name;
-    public ParameterStatusType Status;
-    public ParameterUIComponentType UIComponentType;
     public List<Object> UIComponents;
-    public bool Visible;
     public Type ParameterType;
     public string Suffix;
 
@@ -41,10 +38,7 @@ public class CommunicationParameter : AParameter
         bool visible, Type parameterType, string prefix, string suffix, bool editable, int order)
     {
         Name = name;
-        Status = status;
-        UIComponentType = uiComponentType;
         UIComponents = uiComponents;
-        Visible = visible;
         ParameterType = parameterType;
         Suffix = suffix;
     }
