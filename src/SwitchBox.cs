@@ -43,7 +43,10 @@ public class SwitchBox : MonoBehaviour
     void Start()
     {
         SetValueFeedbackEditor();
-        value = Settings.GetBool("enableSecondScreenDisplay") ? 1 : 0;
+        // With no stored value yet (a fresh settings file, or the editor, where Settings has not
+        // woken), the serialized value stays.
+        if (Settings.instance != null && Settings.Exists("enableSecondScreenDisplay"))
+            value = Settings.GetBool("enableSecondScreenDisplay") ? 1 : 0;
     }
 
     void Update()

@@ -62,6 +62,10 @@ public class SceneObjectTests : SceneTest
         Run("wait 0.2");
         Assert.Equal(0, Scene.Switch.value);
         Assert.Contains("enableSecondScreenDisplay=False", File.ReadAllLines(SettingsFile));
+
+        File.WriteAllText(SettingsFile, "");
+        new GameScene().Command("wait 0.02");
+        Assert.Equal(0, Printed("Error:"));
     }
 
     [Fact]
